@@ -61,8 +61,8 @@ public class MainMenu : MonoBehaviour
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
         GUI.Box(new Rect(10, 20, 583, 383), string.Empty, logo);
         GUI.Box(new Rect(originalWidth - 275, 60, 275, 108), string.Empty, bestScore);
-        // Best score from "BestHunt", which reads 0 if it was never saved.
-        GUI.Label(new Rect(originalWidth - 58, 98, 64, 64), PlayerPrefs.GetInt("BestHunt") + string.Empty, def);
+        // Best score from "score", where SpawnStags saves it; it reads 0 if it was never saved.
+        GUI.Label(new Rect(originalWidth - 58, 98, 64, 64), PlayerPrefs.GetInt("score") + string.Empty, def);
 
         if (GUI.Button(new Rect(originalWidth/2+150, originalHeight / 2 -35, 310, 185), string.Empty, btnstylePlay))
         {

@@ -50,6 +50,7 @@ public class SelectGameMode : MonoBehaviour {
 		}
 		
 		if (GUI.Button(new Rect(originalWidth/2+272,originalHeight/2+220, 100, 55),"", btnBack)) {
+			Application.LoadLevel("Main Menu");
 		}
 		
 		// restore matrix before returning
