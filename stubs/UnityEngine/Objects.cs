@@ -28,8 +28,6 @@ namespace UnityEngine
         {
             return Engine.Active<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
