@@ -62,7 +62,8 @@ public class LevelMapScript : MonoBehaviour
 		GUI.Box (new Rect (0, 0, originalWidth, originalHeight), string.Empty, stylebackGround);
      
 		// 0 to 3 pick rabbit, zebra, fox and bear. Any other value draws no level buttons, only
-		// the back button.
+		// the back button. While the loading overlay shows, the level buttons take no taps.
+		GUI.enabled = !isLoading;
 		if (SelectGameMode.selectedObject == 0) {
 			Debug.Log ("Rabbit");
 			LevelRABBIT ();
@@ -76,6 +77,7 @@ public class LevelMapScript : MonoBehaviour
 			Debug.Log ("Bear");
 			LevelBEAR ();
 		} 
+		GUI.enabled = true;
 		
 		if (GUI.Button (new Rect (40, originalHeight / 2 + 240, 130, 110), string.Empty, btnBack)) {
 			sound.SendMessage ("Play_FxSound");

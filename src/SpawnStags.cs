@@ -106,7 +106,7 @@ public class SpawnStags : MonoBehaviour {
 		//Best Score UI
 		GUI.Box(new Rect(10, 210, 200, 60), " ");
 		GUI.Label(new Rect(10, 140, 100, 100), "Best", lablestyle);
-		GUI.Label(new Rect(15, 400, 200, 60), bestkilled.ToString(), lablestyle);
+		GUI.Label(new Rect(15, 210, 200, 60), bestkilled.ToString(), lablestyle);
 		//End Best Score UI	
 		 
 		//Score ui

@@ -40,10 +40,10 @@ public class StopWatch : MonoBehaviour {
 		
 		int minutes = (int)(guiTime/60);
 		int seconds = (int)(guiTime%60);
-		if(Mints > -1){
-		// With TotalMints 2, 0 s shows 02:59 and 61 s shows 01:58. Mints first reaches -1 at 180
-		// s, and later frames take the else branch.
-		Mints = TotalMints - minutes;
+		if(guiTime < TotalMints * 60){
+		// With TotalMints 2, 0 s shows 01:59 and 61 s shows 00:58. Time is up at 120 s, and from
+		// then on every frame takes the else branch.
+		Mints = TotalMints - 1 - minutes;
 		Seconds = 59 - seconds; 
 		}else{
 			Mints = 0;

@@ -9,7 +9,8 @@ public class bgmusic : MonoBehaviour {
 			// value stops it.
 			if(PlayerPrefs.GetInt("Music")==0){ 
  				if (!audio.isPlaying) {
-					audio.PlayOneShot(bgmusicaud, 0.5f);
+					audio.clip = bgmusicaud;
+					audio.volume = 0.5f;
                     audio.Play();
 	        	}
             }else{ 

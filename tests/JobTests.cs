@@ -73,7 +73,9 @@ public class JobTests
     public void EachSoundClickFlipsItsSettingOnceAndEffectsFollowFX()
     {
         Start("Main Menu");
-        Assert.Contains("music on: menu theme", Run("wait 0.02"));
+        string first = Run("wait 0.04");
+        Assert.Contains("music on: menu theme", first);
+        Assert.DoesNotContain("sound: menu theme", first);
         string said = Run("click 250 650", "wait 0.04");
         Assert.Equal(1, PlayerPrefs.GetInt("Music"));
         Assert.Contains("music off: menu theme", said);
@@ -235,7 +237,7 @@ public class JobTests
     {
         Start("ObjectiveScene");
         Run("wait 1");
-        Assert.True(Drawn("", "timer") && Drawn("def", "02:59"));
+        Assert.True(Drawn("", "timer") && Drawn("def", "01:59"));
     }
 
     [Fact]
@@ -243,7 +245,7 @@ public class JobTests
     {
         Start("ObjectiveScene");
         LevelMapScript.seletedLevel = 1;
-        Run("wait 140");
+        Run("wait 80");
         Assert.True(Drawn("def", "00:40"));
         Run("wait 10.5");
         Assert.True(Drawn("danger", "00:29"));
@@ -252,6 +254,10 @@ public class JobTests
         Assert.False(Controller.gameOver);
         Run("wait 1");
         Assert.True(Controller.gameOver);
+        Run("wait 0.02");
+        Assert.True(Drawn("danger", "00:00"));
+        Run("wait 0.02");
+        Assert.True(Drawn("danger", "00:00"));
         Controller.gameOver = false;
         Run("wait 1");
         Assert.False(Controller.gameOver);

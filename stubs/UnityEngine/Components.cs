@@ -66,13 +66,15 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public AudioClip clip;
+        public float volume = 1;
         public bool isPlaying { get; private set; }
 
+        /// <summary>With no clip nothing plays, and isPlaying stays false.</summary>
         public void Play()
         {
-            if (!isPlaying)
-                Engine.Say($"music on: {clip?.name}");
-            isPlaying = true;
+            if (!isPlaying && clip != null)
+                Engine.Say($"music on: {clip.name}");
+            isPlaying = clip != null;
         }
 
         public void Stop()
@@ -97,6 +99,7 @@ namespace UnityEngine
     public static class GUI
     {
         public static Matrix4x4 matrix = Matrix4x4.identity;
+        public static bool enabled = true;
 
         public static void Box(Rect position, string text) => Draw("Box", position, text, "box");
 
@@ -106,11 +109,11 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture image) => Draw("DrawTexture", position, image?.name, "");
 
-        /// <summary>True when this frame's click lies in the rect on the screen; the first button to take it uses it up.</summary>
+        /// <summary>True when GUI is enabled and this frame's click lies in the rect on the screen; the first button to take it uses it up.</summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Rect onScreen = Draw("Button", position, text, style.name);
-            if (Input.click == null || Input.clickUsed || !onScreen.Contains(Input.click.Value))
+            if (!enabled || Input.click == null || Input.clickUsed || !onScreen.Contains(Input.click.Value))
                 return false;
             Input.clickUsed = true;
             return true;
