@@ -20,7 +20,7 @@ public class GunHanddle : MonoBehaviour {
 		if(Physics.Raycast(ray, out hit, Mathf.Infinity) && hit.transform.tag == "Enemy"){
 			hit.transform.gameObject.SetActive(false);
 			SpawnStags.enemykilled++;
-			SpawnStags.enemyInThisWaveWaveKilled++;
+			SpawnStags.enemyInThisWaveKilled++;
 		}
 	}
 	

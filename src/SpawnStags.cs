@@ -20,7 +20,7 @@ public class SpawnStags : MonoBehaviour {
 	public Vector3 position;
 	public static int bestkilled;
 	public bool wavetext;
-	public static int enemyInThisWaveWaveKilled;
+	public static int enemyInThisWaveKilled;
 	public int wave;	
 	
 	public GUIStyle lablestyle;
@@ -63,7 +63,7 @@ public class SpawnStags : MonoBehaviour {
 			StartCoroutine(wavewait());
 		}
 		if(NumberEnemies == 0 && NewWave){
-			enemyInThisWaveWaveKilled = 0;
+			enemyInThisWaveKilled = 0;
 			waveCount++;
 			// WaveNumber grows by 2 times waveCount: 2, 6, 12, 20 and 30 after waves 1 to 5. It is
 			// the exclusive end index for SpawnEnemies.
@@ -114,7 +114,7 @@ public class SpawnStags : MonoBehaviour {
 		GUI.Label(new Rect(20, 270, 150, 100), "Current", lablestyle);
 		GUI.Label(new Rect(15, 340, 200, 60), enemykilled.ToString(), lablestyle);
 		// Shows kills in this wave over the enemies still active.
-		GUI.Label(new Rect(65,470,200,60), enemyInThisWaveWaveKilled+"/"+NumberEnemies,lablestyle);
+		GUI.Label(new Rect(65,470,200,60), enemyInThisWaveKilled+"/"+NumberEnemies,lablestyle);
 		
 		//End Score ui
 		// restore matrix before returning
